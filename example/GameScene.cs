@@ -1,0 +1,9 @@
+// Scene 3, "GamePlay" (built in its own issue).
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void GamePlay()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The kinds of held buttons that ButtonHandleEvent relays.
+/// </summary>
+public enum HandleButon
+{
+    FIRE
+};
+
+public delegate void OnButtonHandleEvent();
