@@ -44,6 +44,7 @@ public class CharacterWeaponController : MonoBehaviour
                 equipedWeapons.Add(weapon);
             }
         }
+        currentWeapon = equipedWeapons[0];
     }
 
     void Start()

@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Opens a zombie hole near the hero every few seconds until the mission is over. In a BOSS
-/// mission the first hole to open is the boss's.
+/// Opens a zombie hole near the hero every few seconds until the mission is over or the hero has
+/// left. In a BOSS mission the first hole to open is the boss's.
 /// </summary>
 public class ZombieSpawner : MonoBehaviour
 {
@@ -19,7 +19,7 @@ public class ZombieSpawner : MonoBehaviour
         while (!SmartPool.gameOver)
         {
             yield return new WaitForSeconds(Random.Range(delay.x, delay.y));
-            if (SmartPool.gameOver)
+            if (SmartPool.gameOver || !Scripts._tommy.gameObject.activeSelf)
             {
                 break;
             }
