@@ -50,12 +50,8 @@ namespace UnityEngine
             parameters[name] = value;
             if (value && !was) Enter(name);
         }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetTrigger(string name) { if (!Enter(name)) parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
         public T GetBehaviour<T>() where T : StateMachineBehaviour
         {
             return states.SelectMany(s => s.behaviours).OfType<T>().FirstOrDefault();

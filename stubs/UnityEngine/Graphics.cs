@@ -33,7 +33,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool mute;
-        public float volume = 1;
         // Records the clip as played, unless the source is muted or off.
         public void PlayOneShot(AudioClip clip, float volumeScale = 1)
         {

@@ -33,7 +33,6 @@ namespace UnityEngine
         // True in the one frame after the host pressed the key.
         public static bool GetKeyDown(KeyCode key) { return Engine.keysDown.Contains(key); }
         public static Touch[] touches { get { return Engine.touches.ToArray(); } }
-        public static int touchCount { get { return Engine.touches.Length; } }
     }
 
     public static class Screen
@@ -45,7 +44,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
         // The first live camera tagged MainCamera.
         public static Camera main
         {
@@ -107,7 +105,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log.WriteLine(message); }
-        public static void LogWarning(object message) { Engine.Log.WriteLine(message); }
         public static void LogError(object message) { Engine.Log.WriteLine(message); }
     }
 
