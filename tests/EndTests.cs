@@ -92,6 +92,13 @@ public class EndTests : GameTest
         Assert.Equal(1, GameAdds.instance.interstitialsAsked);
         Assert.Equal(new[] { "Mission Fail", "3" }, new[] { Text("Result"), Text("Coins") });
         Assert.Equal(3, GameData.GetCoin());
+
+        Prime31.GoogleIAB.paid = true;
+        Run("click LevelButton levelMethod", "wait 0.1", "click Wallet ShowPurchasePanel", "wait 0.1", "click NoAdsButton NoAds");
+        Mission(1);
+        Lose();
+        Assert.Equal("Mission Fail", Text("Result"));
+        Assert.Equal(1, GameAdds.instance.interstitialsAsked);
     }
 
     [Fact]
