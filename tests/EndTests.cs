@@ -38,6 +38,8 @@ public class EndTests : GameTest
         Assert.Equal(new[] { "Mission Completed", "20", "5", "2" }, new[] { Text("Result"), Text("Kills"), Text("Coins"), Text("Cash") });
         Assert.Equal(new[] { 5, 2, 20 }, new[] { GameData.GetCoin(), GameData.GetCash(), PlayerPrefs.GetInt("Zombie") });
         Assert.False(Find("GameEndPanel").activeSelf);
+        Run("click LevelButton levelMethod", "wait 0.1");
+        Assert.Equal(new[] { "5", "2" }, new[] { Text("Coins"), Text("Cash") });
         NoErrors();
     }
 
