@@ -36,7 +36,7 @@ namespace UnityEngine
         internal static Touch[] touches = new Touch[0];
         internal static readonly List<Collider2D> colliders = new List<Collider2D>();
         static readonly HashSet<Tuple<Collider2D, Collider2D>> overlaps = new HashSet<Tuple<Collider2D, Collider2D>>();
-        static string prefsFile = "playerprefs.json";
+        static string prefsFile = "game.prefs.json";
 
         static Engine() { Reset(null); }
 
@@ -106,7 +106,7 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { keysPressed.Add(key); }
         public static void SetTouches(params Vector2[] positions)
         {
-            touches = positions.Select((p, i) => new Touch { position = p, fingerId = i }).ToArray();
+            touches = positions.Select(p => new Touch { position = p }).ToArray();
         }
         // The app leaves (true) or comes back (false).
         public static void ApplicationPause(bool paused)
@@ -294,8 +294,6 @@ namespace UnityEngine
             public int frame;
             public float resumeAt;
             public bool endOfFrame, stopped;
-            public Routine waitFor;
-            public bool Done { get { return stopped; } }
         }
         static readonly List<Routine> routines = new List<Routine>();
         static bool endOfFrameDone;
@@ -310,7 +308,7 @@ namespace UnityEngine
             var r = new Routine { owner = owner, body = body };
             routines.Add(r);
             Step(r);
-            return new Coroutine(body);
+            return new Coroutine();
         }
 
         internal static void StopCoroutine(MonoBehaviour owner, IEnumerator body)
@@ -339,9 +337,6 @@ namespace UnityEngine
             r.endOfFrame = wait is WaitForEndOfFrame;
             if (r.endOfFrame && endOfFrameDone) r.frame++;
             r.resumeAt = wait is WaitForSeconds w ? Time.time + w.seconds : 0;
-            r.waitFor = null;
-            if (wait is IEnumerator inner) wait = StartCoroutine(r.owner, inner);
-            if (wait is Coroutine c) r.waitFor = routines.FirstOrDefault(x => x.body == c.routine);
         }
 
         static void RunRoutines(bool endOfFrame)
@@ -350,7 +345,6 @@ namespace UnityEngine
             {
                 if (r.stopped || r.endOfFrame != endOfFrame) continue;
                 bool ready = endOfFrame ? Time.frameCount >= r.frame : Time.frameCount > r.frame && Time.time >= r.resumeAt;
-                if (r.waitFor != null) ready = r.waitFor.Done;
                 if (ready) Step(r);
             }
         }

@@ -160,15 +160,10 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Engine.StopCoroutine(this, routine.routine); }
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public sealed class Coroutine
-    {
-        internal IEnumerator routine;
-        internal Coroutine(IEnumerator routine) { this.routine = routine; }
-    }
+    public sealed class Coroutine { }
 
     public class Transform : Component, IEnumerable
     {
