@@ -105,9 +105,7 @@ public class Host
         if (type == typeof(float)) return Number(word);
         if (type == typeof(bool)) return bool.Parse(word);
         if (type == typeof(string)) return word;
-        GameObject go = Engine.AllObjects().FirstOrDefault(o => o.name == word);
-        if (go == null || type == typeof(GameObject)) return go;
-        return go.GetComponent<Component>();
+        return Engine.AllObjects().FirstOrDefault(o => o.name == word);
     }
 
     void Pointer(string objectName, bool enter)
