@@ -143,7 +143,6 @@ namespace UnityEngine
                 foreach (Animator a in go.components.OfType<Animator>().ToArray())
                     if (a.live) a.Tick(Time.deltaTime);
             ForEachLive("LateUpdate", null);
-            Canvas.PlaceAll();
             RunRoutines(true);
             endOfFrameDone = true;
             foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
@@ -259,7 +258,7 @@ namespace UnityEngine
 
         // ---- messages ----
 
-        static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         // Calls a script's message by name; what it throws is printed and play goes on.
         public static object Call(object target, string message, params object[] args)
@@ -277,7 +276,7 @@ namespace UnityEngine
 
         internal static MethodInfo Method(Type type, string name, int arguments)
         {
-            var key = Tuple.Create(type, name + "/" + arguments);
+            var key = (type, name, arguments);
             if (methods.TryGetValue(key, out MethodInfo found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
