@@ -139,6 +139,9 @@ public class UIInterfaceScript : MonoBehaviour {
 		AudioManager.Instance.PlayClick ();
 		Time.timeScale = 1;
 		SceneManager.LoadScene (2);
+		if (PlayerPrefs.GetInt ("Music") == 0) {
+			AudioManager.Instance.SetMusicState (true);
+		}
 	}
 	
 	public void homeMethod()

@@ -161,6 +161,10 @@ public class EndTests : GameTest
         Lose();
         Run("click HomeButton homeMethod");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+
+        Mission(1);
+        Run("click PauseButton PauseGame", "click PauseLevelButton levelMethod", "wait 0.1", "show");
+        Assert.Contains("sounds: UIClick: click", Run("click Mission1 LoadMissionInfo 1", "show"));
         NoErrors();
     }
 }
