@@ -13,11 +13,15 @@ public class CharacterInputController : MonoBehaviour
 
     private Vector2 direction;
     private JoystickController joystick;
+    private Vector2 half;
+    private int wall;
 
     void Awake()
     {
         CurrentHorizontalSpeed = maxHorizontalSpeed;
         CurrentVerticalSpeed = maxVerticalSpeed;
+        half = GetComponent<BoxCollider2D>().size / 2;
+        wall = LayerMask.GetMask("Wall");
     }
 
     void OnEnable()
@@ -57,8 +61,6 @@ public class CharacterInputController : MonoBehaviour
     void Update()
     {
         Vector2 step = new Vector2(direction.x * CurrentHorizontalSpeed, direction.y * CurrentVerticalSpeed) * Time.deltaTime;
-        Vector2 half = GetComponent<BoxCollider2D>().size / 2;
-        int wall = LayerMask.GetMask("Wall");
         if (step.x != 0 && Physics2D.Raycast(transform.position, new Vector2(step.x, 0), Mathf.Abs(step.x) + half.x, wall))
         {
             step.x = 0;
