@@ -462,8 +462,8 @@ public class ShopManager : MonoBehaviour
             {
                 GameData.BuyItem("item", currentItemIndex, 1);
                 GameData.AddCash(-itemDataList[currentItemIndex].unitValue);
-                // After charging, the boost's stored value is set to 1, which makes UpdateShopInfo
-                // treat it as owned and show its equip button.
+                // After charging, the boost's stored count goes up by one, which makes
+                // UpdateShopInfo treat it as owned and show its equip button.
                 GameData.SetValueItem("item", currentItemIndex, 1);
                 EndBuy();
             }

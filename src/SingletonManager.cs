@@ -21,6 +21,15 @@ public class SingletonManager : MonoBehaviour {
 				instance = gameObject.AddComponent<SingletonManager>();
 				DontDestroyOnLoad(instance.gameObject);
 			}
+			else
+			{
+				// An object that already has the name becomes the container.
+				instance = gameObject.GetComponent<SingletonManager>();
+				if (instance == null)
+				{
+					instance = gameObject.AddComponent<SingletonManager>();
+				}
+			}
 		}
 	}
 	//singleton pattern

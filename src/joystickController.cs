@@ -63,7 +63,8 @@ public class JoystickController : MonoBehaviour, IPointerEnterHandler, IPointerE
                 for(int i = 0; i < touchs.Length; i++)
                 {
                     // Uses the first touch on the left half of the screen. If none is there,
-                    // touchIndex keeps its previous value.
+                    // touchIndex keeps its previous value; with no touch at that index the frame
+                    // is skipped.
                     if(touchs[i].position.x < Screen.width / 2)
                     {
                         touchIndex = i;
@@ -71,6 +72,7 @@ public class JoystickController : MonoBehaviour, IPointerEnterHandler, IPointerE
                     }
                 }
                 
+                if (touchIndex >= touchs.Length) return;
                 Vector2 direct = Camera.main.ScreenToWorldPoint(touchs[touchIndex].position);
                 direct -= new Vector2(transform.position.x, transform.position.y);
                 // Signed angle from straight up: negative when turned clockwise (to the right),

@@ -118,6 +118,7 @@ public class PlayTests : GameTest
     public void ZombiesClimbOutChaseAttackAreHurtAndDie()
     {
         Mission(1);
+        new GameObject("SingletonManager"); // the pool's container may already stand in the scene
         for (int i = 0; i < 300 && GameObject.Find("ZombieHole(Clone)") == null; i++) Engine.Frame();
         Assert.Contains("ZombieRaise: zombie_rise", Engine.Played);
         LittleZombieController zombie = Find<LittleZombieController>("Zombie(Clone)");
