@@ -124,7 +124,7 @@ public class GamePanel : MonoBehaviour {
 
     /// <summary>
     /// Item 0 refills bullets, item 1 turns on the coin magnet and item 2 restores health. A count
-    /// above zero is then set to 0, so one use spends the whole stack.
+    /// above zero then goes down by one, so one use spends one boost of the stack.
     /// </summary>
     public void UseItem()
     {
